@@ -59,8 +59,8 @@ public class UIScript : MonoBehaviour {
 		
 		uiObjective = objective.transform.GetChild (0).gameObject.GetComponent<Text> ();
 
-		// Objectives are set only for levels below 6, so the texts for 6 to 14 never show.
-		if (Application.loadedLevel < 6) {
+		// Each level from 3 to 14 shows its own objective.
+		if (Application.loadedLevel < 15) {
 			ObjectivesMethod();	
 		}
 
