@@ -74,7 +74,7 @@ namespace UnityEngine {
 				b.awoken = true;
 				Call (b, "Awake");
 			}
-			foreach (MonoBehaviour b in all.Where (b => !b.started && b.enabled && b.gameObject.activeInHierarchy)) {
+			foreach (MonoBehaviour b in all.Where (b => !b.started && b.isActiveAndEnabled)) {
 				b.started = true;
 				Call (b, "Start");
 			}
@@ -88,7 +88,7 @@ namespace UnityEngine {
 			foreach (var r in dueRoutines.Where (r => r.b)) {
 				Step (r.b, r.routine);
 			}
-			foreach (MonoBehaviour b in all.Where (b => b.started && b.enabled && b.gameObject.activeInHierarchy)) {
+			foreach (MonoBehaviour b in all.Where (b => b.started && b.isActiveAndEnabled)) {
 				Call (b, "Update");
 			}
 			keys.Clear ();
