@@ -236,6 +236,7 @@ public class UIScript : MonoBehaviour {
 
 	public void Btn_MainMenu(){
 		loading.SetActive (true);
+		Time.timeScale = 1f;
 		Application.LoadLevel (1);	
 	}
 	
@@ -286,6 +287,7 @@ public class UIScript : MonoBehaviour {
 
 	public void BtnLevels(){
 		loading.SetActive (true);
+		Time.timeScale = 1f;
 		Application.LoadLevel (2);
 		}
 

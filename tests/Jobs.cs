@@ -214,9 +214,10 @@ public class Jobs {
 	[InlineData ("Btn_MainMenu", 1)]
 	[InlineData ("BtnLevels", 2)]
 	public void SceneButtonsShowLoadingThenLoad (string button, int scene) {
-		Play (3, "click BtnOk");
+		Play (3, "click BtnOk", "click Btn_Paused");
 		Program.Click (button, null);
 		Assert.True (Shown ("loading"));
+		Assert.Equal (1, Time.timeScale);
 		Act ("wait 0.1");
 		Assert.Equal (scene, Application.loadedLevel);
 		Assert.Equal (button == "Btn_Restart", Log ().Contains ("Leadbolt interstitial"));
