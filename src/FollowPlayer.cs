@@ -43,7 +43,6 @@ public class FollowPlayer : MonoBehaviour {
 								if (gameObject.GetComponent<Animation> () != null) {
 									anim.Play ("run");
 								}
-								Vector3 forward = myself.TransformDirection (Vector3.forward);
 								var pos = target.transform.position - myself.position;
 								// Normalising makes the speed per second independent of distance,
 								// e.g. speed 5 moves 5 units per second at any range.

@@ -29,7 +29,6 @@ public class FollowPlayer1 : MonoBehaviour {
 				transform.LookAt (target);
 				spc.enabled = false;
 
-				Vector3 forward = myself.TransformDirection (Vector3.forward);
 				var pos = target.transform.position - myself.position;
 				var target_direction = pos.normalized * speed;
 				

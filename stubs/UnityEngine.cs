@@ -159,19 +159,10 @@ namespace UnityEngine {
 				forward = d.normalized;
 			}
 		}
-
-		/// <summary>
-		/// Turns a local direction into world space, with the world's up kept as up.
-		/// </summary>
-		public Vector3 TransformDirection (Vector3 direction) {
-			Vector3 right = Vector3.Cross (new Vector3 (0, 1, 0), forward).normalized;
-			return right * direction.x + Vector3.Cross (forward, right) * direction.y + forward * direction.z;
-		}
 	}
 
 	public struct Vector3 {
 		public float x, y, z;
-		public static readonly Vector3 forward = new Vector3 (0, 0, 1);
 
 		public Vector3 (float x, float y, float z) {
 			this.x = x;
@@ -189,10 +180,6 @@ namespace UnityEngine {
 
 		public static float Distance (Vector3 a, Vector3 b) {
 			return (a - b).magnitude;
-		}
-
-		internal static Vector3 Cross (Vector3 a, Vector3 b) {
-			return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		}
 
 		public static Vector3 operator + (Vector3 a, Vector3 b) {
