@@ -14,7 +14,7 @@ public class FollowPlayer : MonoBehaviour {
 	Animation anim;
 	public bool check;
 	public SphereCollider spc;
-	Animator Shoot;
+	Animator animator;
 	// Use this for initialization
 	void Start () {
 		// Takes the object tagged "Player" at startup, overriding any target set in the Inspector.
@@ -24,7 +24,7 @@ public class FollowPlayer : MonoBehaviour {
 		cc = gameObject.GetComponent<CharacterController> ();
 		// Animator and Animation are both optional, so each is cached only when present.
 		if(gameObject.GetComponent<Animator>() != null)
-						Shoot = gameObject.GetComponent<Animator> ();
+						animator = gameObject.GetComponent<Animator> ();
 		if(gameObject.GetComponent<Animation>() != null)
 						anim = gameObject.GetComponent<Animation>();
 	}
@@ -60,7 +60,7 @@ public class FollowPlayer : MonoBehaviour {
 						if(gameObject.GetComponent<EnemyShooting>() != null)
 						gameObject.GetComponent<EnemyShooting>().Shooting();
 						if(gameObject.GetComponent<Animator>() != null)
-						Shoot.SetBool("fire",true);
+						animator.SetBool("fire",true);
 						// Damages the player each frame in range; PlayerHeathScript allows one hit
 						// per second.
 						GameObject.FindGameObjectWithTag ("Player").GetComponent<PlayerHeathScript> ().PlayerHealth (15);
@@ -72,7 +72,7 @@ public class FollowPlayer : MonoBehaviour {
 				if (Vector3.Distance (transform.position, target.position) > maxRange) {
 						gameObject.GetComponent<AIChecking> ().enabled = true;
 						if(gameObject.GetComponent<Animator>() != null)
-						Shoot.SetBool("fire",false);
+						animator.SetBool("fire",false);
 			}
 	}
 }

@@ -12,14 +12,14 @@ public class FollowPlayer1 : MonoBehaviour {
 	public float speed;
 	public bool check;
 	public SphereCollider spc;
-	Animator Shoot;
+	Animator animator;
 	// Use this for initialization
 	void Start () {
 		target = GameObject.FindGameObjectWithTag ("Player").transform;
 		Debug.Log(Vector3.Distance (transform.position,target.position));
 		myself = transform;
 		cc = gameObject.GetComponent<CharacterController> ();
-		Shoot = gameObject.GetComponent<Animator> ();
+		animator = gameObject.GetComponent<Animator> ();
 	}
 	
 	// Update is called once per frame
@@ -41,7 +41,7 @@ public class FollowPlayer1 : MonoBehaviour {
 		
 		if (Vector3.Distance (transform.position, target.position) <= minRange && !UIScript.isGamePuased && !UIScript.isGameOver && UIScript.isGameStart) {
 			gameObject.GetComponent<EnemyShooting>().Shooting();
-			Shoot.SetBool("fire",true);
+			animator.SetBool("fire",true);
 			GameObject.FindGameObjectWithTag ("Player").GetComponent<PlayerHeathScript> ().PlayerHealth (15);
 			transform.LookAt (target);
 			check = false;
@@ -49,7 +49,7 @@ public class FollowPlayer1 : MonoBehaviour {
 		
 		if (Vector3.Distance (transform.position, target.position) > maxRange) {
 			gameObject.GetComponent<AIChecking> ().enabled = true;
-			Shoot.SetBool("fire",false);
+			animator.SetBool("fire",false);
 		}
 	}
 }
