@@ -22,12 +22,12 @@ public class PlayerHeathScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Subtracts _health unless a hit landed in the last second, e.g. 15 per hit takes 100 to -5
+	/// Subtracts damage unless a hit landed in the last second, e.g. 15 per hit takes 100 to -5
 	/// after seven hits.
 	/// </summary>
-	public void PlayerHealth(int _health){
+	public void PlayerHealth(int damage){
 		if(!isFiring){
-		health -= _health;
+		health -= damage;
 		Debug.Log ("health - "+health);
 		isFiring = true;
 		StartCoroutine(EnemyFiring (1.0f));
