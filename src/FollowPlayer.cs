@@ -34,7 +34,7 @@ public class FollowPlayer : MonoBehaviour {
 		// Chases while strictly between the ranges, or while check is forced true; check is
 		// cleared once the enemy reaches minRange.
 		if ((Vector3.Distance (transform.position, target.position) < maxRange && Vector3.Distance (transform.position, target.position) > minRange) || (check == true)) {
-						if (!UIScript.isGamePuased && !UIScript.isGameOver && UIScript.isGameStart) {
+						if (!UIScript.isGamePaused && !UIScript.isGameOver && UIScript.isGameStart) {
 								// Patrol is turned off while chasing so the two do not move the
 								// controller at once.
 								gameObject.GetComponent<AIChecking> ().enabled = false;
@@ -54,7 +54,7 @@ public class FollowPlayer : MonoBehaviour {
 				}
 
 				// Applies at distance <= minRange, so chasing and firing hand off without a gap.
-				if (Vector3.Distance (transform.position, target.position) <= minRange && !UIScript.isGamePuased && !UIScript.isGameOver && UIScript.isGameStart) {
+				if (Vector3.Distance (transform.position, target.position) <= minRange && !UIScript.isGamePaused && !UIScript.isGameOver && UIScript.isGameStart) {
 						if(gameObject.GetComponent<EnemyShooting1>() != null)
 						gameObject.GetComponent<EnemyShooting1>().Shooting();
 						if(gameObject.GetComponent<EnemyShooting>() != null)

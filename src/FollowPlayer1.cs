@@ -25,7 +25,7 @@ public class FollowPlayer1 : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if ((Vector3.Distance (transform.position, target.position) < maxRange && Vector3.Distance (transform.position, target.position) > minRange) || (check == true)) {
-			if (!UIScript.isGamePuased && !UIScript.isGameOver && UIScript.isGameStart) {
+			if (!UIScript.isGamePaused && !UIScript.isGameOver && UIScript.isGameStart) {
 				transform.LookAt (target);
 				spc.enabled = false;
 
@@ -39,7 +39,7 @@ public class FollowPlayer1 : MonoBehaviour {
 			gameObject.GetComponent<AIChecking> ().enabled = false;
 		}
 		
-		if (Vector3.Distance (transform.position, target.position) <= minRange && !UIScript.isGamePuased && !UIScript.isGameOver && UIScript.isGameStart) {
+		if (Vector3.Distance (transform.position, target.position) <= minRange && !UIScript.isGamePaused && !UIScript.isGameOver && UIScript.isGameStart) {
 			gameObject.GetComponent<EnemyShooting>().Shooting();
 			animator.SetBool("fire",true);
 			GameObject.FindGameObjectWithTag ("Player").GetComponent<PlayerHeathScript> ().PlayerHealth (15);

@@ -40,7 +40,7 @@ public class UIScript : MonoBehaviour {
 	/// </summary>
 	public static bool isGameStart;
 	public static bool isGameOver;
-	public static bool isGamePuased;
+	public static bool isGamePaused;
 	bool isPausedAdCalled;
 	public bool checktotalscore = false;
 	
@@ -72,7 +72,7 @@ public class UIScript : MonoBehaviour {
 		slider = GameObject.FindGameObjectWithTag("Slider").GetComponent<Slider>();
 
 
-		isGamePuased = false;
+		isGamePaused = false;
 		isGameOver = false;
 		isGameStart = false;
 		objective.SetActive (true);
@@ -168,7 +168,7 @@ public class UIScript : MonoBehaviour {
 
 
 		gameTime = (int)gametime;
-		if (!isGamePuased && !isGameOver && isGameStart) {
+		if (!isGamePaused && !isGameOver && isGameStart) {
 				// Time runs out only once gametime drops below zero, giving one extra partial
 				// second.
 				if (gametime >= 0) {
@@ -181,7 +181,7 @@ public class UIScript : MonoBehaviour {
 	}
 
 	public void Dia_Success(){
-		if (!isGamePuased && !isGameOver && isGameStart) {
+		if (!isGamePaused && !isGameOver && isGameStart) {
 			// Scene index minus 2 is stored as the level count, so unlockedLevels only ever grows,
 			// e.g. scene 5 stores 3.
 			if(PlayerPrefs.GetInt("unlockedLevels") < Application.loadedLevel - 2){
@@ -202,7 +202,7 @@ public class UIScript : MonoBehaviour {
 	}
 
 	public void Dia_Failed(){
-		if (!isGamePuased && !isGameOver && isGameStart) {
+		if (!isGamePaused && !isGameOver && isGameStart) {
 			Time.timeScale = 0f;
 			AdsTest._ShowAdmobIntertitial();
 			isGameOver = true;
@@ -216,7 +216,7 @@ public class UIScript : MonoBehaviour {
 	}
 	
 	public void Dia_Paused(){
-		if (!isGamePuased && !isGameOver && isGameStart) {
+		if (!isGamePaused && !isGameOver && isGameStart) {
 						// The first pause in a level shows a Chartboost ad and later pauses show
 						// AdMob.
 						if (!isPausedAdCalled) {
@@ -226,7 +226,7 @@ public class UIScript : MonoBehaviour {
 								AdsTest._ShowAdmobIntertitial ();
 						}
 						deZoom.Zoom (false);
-						isGamePuased = true;
+						isGamePaused = true;
 						Time.timeScale = 0f;
 						dia_pause.SetActive (true);
 						GameObject.FindGameObjectWithTag ("Player").GetComponent<FPSInputController> ().enabled = false;
@@ -253,7 +253,7 @@ public class UIScript : MonoBehaviour {
 	}
 	
 	public void Btn_Resume(){
-		isGamePuased = false;
+		isGamePaused = false;
 		Time.timeScale = 1f;
 		dia_pause.SetActive (false);
 		DeactiveActiveAll (true);
