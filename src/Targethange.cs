@@ -5,7 +5,7 @@ public class Targethange : MonoBehaviour {
 	/// Frame counter, not seconds: the jump comes every 301 frames, so its pace varies with frame
 	/// rate.
 	/// </summary>
-	private float timethink = 300;
+	private float framesLeft = 300;
 	// Use this for initialization
 	void Start () {
 	
@@ -13,13 +13,13 @@ public class Targethange : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(timethink <= 0)
+		if(framesLeft <= 0)
 		{
 			// Moves the target by a fixed step of +24 in x and +10 in z.
 			transform.position = new Vector3(transform.position.x+24,transform.position.y,transform.position.z+10);
-			timethink = 300;
+			framesLeft = 300;
 		} else {
-			timethink--;
+			framesLeft--;
 		}
 	}
 }
