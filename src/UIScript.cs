@@ -269,9 +269,9 @@ public class UIScript : MonoBehaviour {
 	/// <summary>
 	/// Shows or hides every HUD object in hideAll together.
 	/// </summary>
-	void DeactiveActiveAll(bool a){
-		foreach (GameObject i in hideAll) {
-			i.SetActive(a);
+	void DeactiveActiveAll(bool active){
+		foreach (GameObject hud in hideAll) {
+			hud.SetActive(active);
 		}
 	}
 
