@@ -9,13 +9,13 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 /// <summary>
-/// Each job of the game, played as the player plays it through the start's scenes and actions.
+/// The game, played as the player plays it through the start's scenes and actions.
 /// </summary>
-public class Jobs {
+public class GameTests {
 	StringWriter log = new StringWriter ();
 	static readonly string[] killAll = { "destroy Gunman", "destroy Guard", "destroy Soldier", "destroy Robber" };
 
-	public Jobs () {
+	public GameTests () {
 		PlayerPrefs.DeleteAll ();
 		Console.SetOut (log);
 	}
