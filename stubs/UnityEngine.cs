@@ -136,7 +136,6 @@ namespace UnityEngine {
 
 	public class Transform : Component {
 		public Vector3 position;
-		Vector3 forward = new Vector3 (0, 0, 1);
 		Transform parentTransform;
 		internal List<Transform> children = new List<Transform> ();
 
@@ -153,11 +152,10 @@ namespace UnityEngine {
 			return children [index];
 		}
 
+		/// <summary>
+		/// Turning only shows on screen, and nothing is rendered here, so there is no facing to keep.
+		/// </summary>
 		public void LookAt (Transform target) {
-			Vector3 d = target.position - position;
-			if (d.magnitude > 0) {
-				forward = d.normalized;
-			}
 		}
 	}
 
